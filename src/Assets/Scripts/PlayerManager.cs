@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+
+    public static PlayerManager instance;
+
+    public GameObject player;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+}
