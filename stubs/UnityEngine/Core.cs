@@ -217,6 +217,7 @@ namespace UnityEngine
     }
 
     // The host's side: the scenes by build index and the frames that Unity's player loop runs.
+    // A scene loaded in one frame replaces all objects before the next.
     public static class Engine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
@@ -236,6 +237,14 @@ namespace UnityEngine
 
         public static void Step(float deltaTime, float mouseX, float mouseY, params KeyCode[] keys)
         {
+            if (pendingScene >= 0)
+            {
+                objects.Clear();
+                routines.Clear();
+                activeScene = pendingScene;
+                pendingScene = -1;
+                scenes[activeScene].build();
+            }
             Input.Feed(keys, mouseX, mouseY);
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -253,17 +262,9 @@ namespace UnityEngine
                 b.started = true;
                 b.Call("Start");
             });
-            ForEach(b => b.enabled, b => b.Call("Update"));
+            ForEach(b => b.enabled && b.started, b => b.Call("Update"));
             Resume(false);
             Resume(true);
-            if (pendingScene >= 0)
-            {
-                objects.Clear();
-                routines.Clear();
-                activeScene = pendingScene;
-                pendingScene = -1;
-                scenes[activeScene].build();
-            }
         }
 
         static void ForEach(Func<Behaviour, bool> when, Action<Behaviour> call)

@@ -33,7 +33,7 @@ namespace UnityEngine.SceneManagement
         public int buildIndex;
     }
 
-    // The scenes are those that the host put in Engine.scenes; a load replaces all objects at the end of the frame.
+    // The scenes are those that the host put in Engine.scenes; a load replaces all objects after this frame.
     public static class SceneManager
     {
         public static Scene GetActiveScene() => new Scene { name = Engine.scenes[Engine.activeScene].name, buildIndex = Engine.activeScene };
