@@ -36,7 +36,7 @@ public class MouseLook : MonoBehaviour
     }
     public void visszasens()
     {
-        mouseSensitivity = 1;
+        mouseSensitivity = PlayerPrefs.GetFloat("MouseSensitivity", 1);
     }
 
     public void ChangeMouseSens(float newSensitivity)

@@ -68,6 +68,14 @@ public class gun : MonoBehaviour
             return;
         }
 
+        if((Input.GetMouseButton (0)) && currentAmmo == 0 && maxMag == 0)
+        {
+            outOfAmmoDisplay.enabled = false;
+            outOfAmmoDisplay.text = "Kifogytál a lőszerből!";
+            StartCoroutine(OutOfAmmo());
+            Destroy(outOfAmmoDisplay, 5f);
+        }
+
         if (currentAmmo == 0 || (currentAmmo < maxAmmo &&Input.GetKeyDown(KeyCode.R)))
         {
             StartCoroutine(Reload());
@@ -78,14 +86,6 @@ public class gun : MonoBehaviour
         {
             nextTimeToFire = Time.time + 1f / fireRate;
             Shoot();
-        }
-
-        if((Input.GetMouseButton (0)) && currentAmmo == 0 && maxMag == 0)
-        {
-            outOfAmmoDisplay.enabled = false;
-            outOfAmmoDisplay.text = "Kifogytál a lőszerből!";
-            StartCoroutine(OutOfAmmo());
-            Destroy(outOfAmmoDisplay, 5f);
         }
     }
 
