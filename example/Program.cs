@@ -96,7 +96,8 @@ public static class Host
             parts.Add(played == "" ? null : animator.name + " " + played);
         }
         parts.AddRange(Shown<Text>().Where(t => t.enabled && t.text != "").Select(t => $"{t.name} \"{t.text}\""));
-        parts.Add(Shown<Button>().Any() ? "buttons " + string.Join(" ", Shown<Button>().Select(b => b.name)) : null);
+        string buttons = string.Join(" ", Shown<Button>().Select(b => b.name));
+        parts.Add(buttons == "" ? null : "buttons " + buttons);
         return string.Join(" | ", parts.Where(p => p != null));
     }
 
