@@ -75,8 +75,8 @@ namespace UnityEngine
                         enter = o < low || o > high ? float.PositiveInfinity : enter;
                         continue;
                     }
-                    float near = Math.Min((low - o) / d, (high - o) / d);
-                    exit = Math.Min(exit, Math.Max((low - o) / d, (high - o) / d));
+                    float toLow = (low - o) / d, toHigh = (high - o) / d, near = Math.Min(toLow, toHigh);
+                    exit = Math.Min(exit, Math.Max(toLow, toHigh));
                     if (near > enter)
                     {
                         enter = near;
