@@ -104,7 +104,7 @@ public static class Scenes
 
         GameObject gunman = Enemy("Gunman", new Vector3(0, 1, 40), "Untagged");
         EnemyAI ai = gunman.AddComponent<EnemyAI>();
-        ai.agent = gunman.AddComponent<NavMeshAgent>();
+        gunman.AddComponent<NavMeshAgent>();
         gunman.AddComponent<Animator>();
         gunman.AddComponent<AudioSource>();
         ai.muzzleFlash = gunman.AddComponent<ParticleSystem>();

@@ -42,10 +42,10 @@ public class EnemyAI : MonoBehaviour
 
         loveshang = GetComponentInParent<AudioSource>();
 
+        agent = GetComponent<NavMeshAgent>();
         segedsebesseg = agent.speed;
 
         target = GameObject.FindWithTag("Player").transform;
-        agent = GetComponent<NavMeshAgent>();
 
         anim = GetComponent<Animator>();
 
