@@ -110,11 +110,9 @@ public static class Scenes
         ai.muzzleFlash = gunman.AddComponent<ParticleSystem>();
         ai.induloDamage = 10;
 
-        // The soldier shoots whenever the player is beyond FollowDistance, so that distance covers the whole ground.
         GameObject soldierObject = Enemy("Soldier", new Vector3(0, 1, -60), "Untagged");
         soldier soldierScript = soldierObject.AddComponent<soldier>();
         soldierScript.Player = player;
-        soldierScript.FollowDistance = 300;
         soldierObject.AddComponent<NavMeshAgent>().speed = 0.5f;
 
         GameObject firstBoss = Enemy("Boss1", new Vector3(0, 1, 8), "ElsoBoss");

@@ -15,6 +15,7 @@ public class JobTests
     {
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1f;
+        Time.time = 0f;
         PauseMenu.GameIsPaused = false;
         Engine.quit = false;
         Host.Start();
@@ -139,7 +140,7 @@ public class JobTests
         Assert.DoesNotContain("Boss1", Screen);
         Assert.True(Get<Target>("Boss1").seged);
         Assert.Contains("BossMessage \"Nyomjon 3-ast az új fegyver kiválasztásához!\"", Screen);
-        Play("wait 8");
+        Play("wait 8", "");
         Assert.DoesNotContain("BossMessage", Screen);
         Play("MouseX=-45", "5* Mouse0");
         Assert.True(Get<Target>("Boss2").seged);
@@ -168,11 +169,14 @@ public class JobTests
         Play("click Play");
         soldier enemy = Get<soldier>("Soldier");
         enemy.AttackProbability = enemy.HitAccuracy = 1;
-        Play("MouseX=180", "40* W");
-        Assert.True(Find("Soldier").transform.position.z > -58);
+        Play("wait 2");
+        Assert.Equal(-60f, Find("Soldier").transform.position.z);
         Assert.Equal(100f, Health.currentHealth);
-        Play("2* W", "3*");
-        Assert.Equal(100 - 2 * 4, Health.currentHealth);
+        Play("MouseX=180", "40* W");
+        Assert.True(Find("Soldier").transform.position.z > -60);
+        Assert.Equal(100f, Health.currentHealth);
+        Play("2* W", "wait 3");
+        Assert.Equal(100 - 2 * 3, Health.currentHealth);
     }
 
     [Fact]

@@ -17,6 +17,7 @@ public class soldier : MonoBehaviour
     public float HitAccuracy = .5f;
     public float DamagePoints = 2f;
     float attackTime = 1f;
+    bool shooting;
 
     void Awake()
     {
@@ -58,7 +59,10 @@ public class soldier : MonoBehaviour
                 navMeshAgent.SetDestination(transform.position);
 
                 // Shoot
-                ShootEvent();
+                if (AttackShotFlag)
+                {
+                    ShootEvent();
+                }
             }
         }
     }
@@ -66,7 +70,7 @@ public class soldier : MonoBehaviour
     public void ShootEvent()
     {
         // Damage on accuracy
-        if (Random.Range(0f, 1f) > 1 - HitAccuracy)
+        if (!shooting && Random.Range(0f, 1f) > 1 - HitAccuracy)
         {
             StartCoroutine(AttackTime());
         }
@@ -74,9 +78,11 @@ public class soldier : MonoBehaviour
 
     IEnumerator AttackTime()
     {
+        shooting = true;
         yield return new WaitForSeconds(0.2f);
         PlayerHealthbar.singleton.PlayerDamage(DamagePoints);
         yield return new WaitForSeconds(attackTime);
+        shooting = false;
     }
 
     public void Die()
