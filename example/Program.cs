@@ -22,7 +22,7 @@ public static class Host
             {
                 Play(line);
             }
-            catch (ArgumentException e)
+            catch (Exception e) when (e is ArgumentException or FormatException or OverflowException or InvalidOperationException)
             {
                 Console.WriteLine(e.Message);
             }

@@ -49,6 +49,15 @@ public class JobTests
         Play("click Play", "");
         Assert.StartsWith("Level", Screen);
         Assert.False(Cursor.visible);
+        // From the start, a line that it cannot play leaves it reading on.
+        TextWriter console = Console.Out;
+        StringWriter shown = new StringWriter();
+        Console.SetOut(shown);
+        Console.SetIn(new StringReader("slider x\nclick Play\nMouseX=45\nE\n\nslider 2\nclick Menu\n\n"));
+        Host.Main();
+        Console.SetOut(console);
+        Assert.Contains("Sequence contains no elements", shown.ToString());
+        Assert.StartsWith("Menu", Screen);
     }
 
     [Fact]
