@@ -21,15 +21,20 @@ public class JobTests
         Host.Start();
     }
 
-    static string Play(params string[] lines)
+    static string Play(params string[] lines) => Printed(() =>
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
         foreach (string line in lines)
         {
             Host.Play(line);
         }
+    });
+
+    static string Printed(Action run)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        run();
         Console.SetOut(console);
         return log.ToString();
     }
@@ -50,13 +55,8 @@ public class JobTests
         Assert.StartsWith("Level", Screen);
         Assert.False(Cursor.visible);
         // From the start, a line that it cannot play leaves it reading on.
-        TextWriter console = Console.Out;
-        StringWriter shown = new StringWriter();
-        Console.SetOut(shown);
         Console.SetIn(new StringReader("slider x\nclick Play\nMouseX=45\nE\n\nslider 2\nclick Menu\n\n"));
-        Host.Main();
-        Console.SetOut(console);
-        Assert.Contains("Sequence contains no elements", shown.ToString());
+        Assert.Contains("Sequence contains no elements", Printed(Host.Main));
         Assert.StartsWith("Menu", Screen);
     }
 
