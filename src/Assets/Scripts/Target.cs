@@ -24,7 +24,7 @@ public class Target : MonoBehaviour
         jatekoshpScript = jatekoshp.GetComponent<PlayerHealthbar>();
     }
 
-    public void TakeDamage2(float ammount)
+    public void TakeDamage(float ammount)
     {
         health -= ammount;
         if (health <= 0f)

@@ -164,7 +164,7 @@ public class gun : MonoBehaviour
                 //enemy hp
                 if (target != null)
                 {
-                    target.TakeDamage2(damage);
+                    target.TakeDamage(damage);
                 }
                 //fizika
                 if (hit.rigidbody != null)
