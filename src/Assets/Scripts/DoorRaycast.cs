@@ -20,7 +20,7 @@ public class DoorRaycast : MonoBehaviour
     private OpenDoorText doorTextScript;
 
     private GameObject elsoBoss;
-    private Target elsoboss;
+    private Target elsobossScript;
 
     private GameObject masodikBoss;
     private Target masodikbossScript;
@@ -31,7 +31,7 @@ public class DoorRaycast : MonoBehaviour
         doorTextScript = doorText.GetComponent<OpenDoorText>();
 
         elsoBoss = GameObject.FindWithTag("ElsoBoss");
-        elsoboss = elsoBoss.GetComponent<Target>();
+        elsobossScript = elsoBoss.GetComponent<Target>();
 
         masodikBoss = GameObject.FindWithTag("MasodikBoss");
         masodikbossScript = masodikBoss.GetComponent<Target>();
@@ -61,7 +61,7 @@ public class DoorRaycast : MonoBehaviour
                 isCrosshairActive = true;
                 doOnce = true;
 
-                if (Input.GetKeyDown(openDoorKey)&& elsoboss.seged == true)
+                if (Input.GetKeyDown(openDoorKey)&& elsobossScript.seged == true)
                 {
                     raycastedObject.PlayAnimation();
                 }

@@ -17,7 +17,7 @@ public class RespawnController : MonoBehaviour
 
 
     GameObject elsoBoss;
-    private Target elsoboss;
+    private Target elsobossScript;
 
     GameObject Masodikboss;
     private Target MasodikbossScript;
@@ -27,7 +27,7 @@ public class RespawnController : MonoBehaviour
         healthbarScript = player.GetComponent<PlayerHealthbar>();
 
         elsoBoss = GameObject.FindWithTag("ElsoBoss");
-        elsoboss = elsoBoss.GetComponent<Target>();
+        elsobossScript = elsoBoss.GetComponent<Target>();
 
         Masodikboss = GameObject.FindWithTag("MasodikBoss");
         MasodikbossScript = Masodikboss.GetComponent<Target>();
@@ -39,7 +39,7 @@ public class RespawnController : MonoBehaviour
     {
        ray = mainCam.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
         
-        if (Physics.Raycast(ray, out hit, Distance, layer) && hit.transform.tag == "InteractiveObject" && elsoboss.seged == true)
+        if (Physics.Raycast(ray, out hit, Distance, layer) && hit.transform.tag == "InteractiveObject" && elsobossScript.seged == true)
         {
             Ujrespawn();
         }

@@ -6,8 +6,8 @@ public class WeaponSwitch : MonoBehaviour
     public int selectedWeapon;
 
    //a gunScript azért kell mert újrarakás (swapping) közben nem tudja akció kezdeményezni a switcheléshez
-   Target harmadikfegyverScript;
-   GameObject harmadikfegyver;
+   Target elsobossScript;
+   GameObject elsoBoss;
 
    gun megakasztScript;
    GameObject megakaszt;
@@ -22,8 +22,8 @@ public class WeaponSwitch : MonoBehaviour
     void Start()
    {
       
-       harmadikfegyver = GameObject.FindWithTag("ElsoBoss");
-       harmadikfegyverScript = harmadikfegyver.GetComponent<Target>();
+       elsoBoss = GameObject.FindWithTag("ElsoBoss");
+       elsobossScript = elsoBoss.GetComponent<Target>();
 
        megakaszt = GameObject.FindWithTag("Fegyver");
        megakasztScript = megakaszt.GetComponentInChildren<gun>();
@@ -56,7 +56,7 @@ public class WeaponSwitch : MonoBehaviour
                 selectedWeapon = 1;
             }
 
-            if (Input.GetKeyDown(KeyCode.Alpha3) && transform.childCount >= 3 && harmadikfegyverScript.seged == true)
+            if (Input.GetKeyDown(KeyCode.Alpha3) && transform.childCount >= 3 && elsobossScript.seged == true)
             {
                 selectedWeapon = 2;
             }
