@@ -40,12 +40,12 @@ public class gun : MonoBehaviour
 
     public Animator animator;
 
-    private PauseMenu pauseD;
+    private PauseMenu pauseMenu;
     public GameObject pauseMenuScript;
     private void Start()
     {
         pauseMenuScript = GameObject.FindWithTag("PauseMenu");
-        pauseD = pauseMenuScript.GetComponent<PauseMenu>();
+        pauseMenu = pauseMenuScript.GetComponent<PauseMenu>();
         currentAmmo = maxAmmo;
         lovesHang = GetComponentInParent<AudioSource>();
     }
@@ -105,18 +105,18 @@ public class gun : MonoBehaviour
             Debug.Log("Reloading...");
             //újrázik az animáció
             GameObject kar = GameObject.FindWithTag("SetINactive");
-            SkinnedMeshRenderer kar2 = kar.GetComponent<SkinnedMeshRenderer>();
+            SkinnedMeshRenderer karRenderer = kar.GetComponent<SkinnedMeshRenderer>();
 
             animator.SetBool("Reloading", true);
             
 
             kar.SetActive(false);
-            kar2.enabled = false;
+            karRenderer.enabled = false;
             yield return new WaitForSeconds(reloadTime - .25f);
             kar.SetActive(true);
             animator.SetBool("Reloading", false);
             yield return new WaitForSeconds(.2f);
-            kar2.enabled = true;
+            karRenderer.enabled = true;
             yield return new WaitForSeconds(.55f);
 
 
@@ -142,7 +142,7 @@ public class gun : MonoBehaviour
     public void Shoot()
     {
 
-        if (pauseD.IsPaused == false)
+        if (pauseMenu.IsPaused == false)
         {
             muzzleFlash.Play();
 
