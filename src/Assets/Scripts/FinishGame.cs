@@ -27,7 +27,7 @@ public class FinishGame : MonoBehaviour
             egy.text = "Nyomjon E-betűt a játék végéhez!";
             if (hit.transform.tag == "utolsoajto")
             {
-                Bemutatkozo();
+                EndGame();
             }
         }
         else
@@ -35,7 +35,7 @@ public class FinishGame : MonoBehaviour
             egy.enabled = false;
         }
     }
-    void Bemutatkozo()
+    void EndGame()
     {
         if (Input.GetKeyDown(KeyCode.E))
         {
