@@ -54,15 +54,15 @@ public class RespawnController : MonoBehaviour
             {
                 healthbarScript.respawnhely = 1;
                 seged++;
-                healthbarScript.currentHealth = 100;
-                healthbarScript.slider.value = 100;
+                healthbarScript.currentHealth = healthbarScript.maxHealth;
+                healthbarScript.slider.value = healthbarScript.maxHealth;
             }
             else if(seged == 1)
             {
                 healthbarScript.respawnhely = 2;
                 this.enabled = false;
-                healthbarScript.currentHealth= 100;
-                healthbarScript.slider.value = 100;
+                healthbarScript.currentHealth = healthbarScript.maxHealth;
+                healthbarScript.slider.value = healthbarScript.maxHealth;
             }
         }
     }
