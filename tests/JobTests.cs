@@ -1,5 +1,5 @@
-// One test a job of shared/jobs.md, then the rules that they rest on: typed lines through the example's
-// scenes, as a player plays them, and what the screen shows or the scripts hold afterwards.
+// One test for each thing the game lets a player do, then the rules that they rest on: typed lines
+// through the example's scenes, as a player plays them, and what the screen shows or the scripts hold afterwards.
 using System;
 using System.IO;
 using System.Linq;
